@@ -67,6 +67,38 @@ public class BribeviaAdsManager : BribeviaReadXML
         }
     }
 
+    public void ShowMoreGames()
+    {
+        GetComponent<BribeviaMoreGames>().ShowMoreGames();
+    }
+
+    // factNumber counts from 1, as Factspage.FACTS_NUMBER does.
+    public void FBShare(string factNumber)
+    {
+        FacebookAndroid.post(AdIDs.ShareFactURL, AdIDs.GameName, AdIDs.GameCaption, Factspage.FACTS_STR[int.Parse(factNumber) - 1], AdIDs.IconURL);
+    }
+
+    public void PostOnFacebook()
+    {
+        FacebookAndroid.post(AdIDs.MarketLink, AdIDs.GameName, AdIDs.GameCaption, AdIDs.Description, AdIDs.IconURL);
+    }
+
+    public void ShowAchievements()
+    {
+        if (!PlayGameServices.isSignedIn())
+            PlayGameServices.authenticate();
+        else
+            PlayGameServices.showAchievements();
+    }
+
+    public void ShowLeaderBoard(string id, GPGLeaderboardTimeScope scope)
+    {
+        if (!PlayGameServices.isSignedIn())
+            PlayGameServices.authenticate();
+        else
+            PlayGameServices.showLeaderboard(id, scope);
+    }
+
     IEnumerator NextAdDelay(float waitTime)
     {
         CanShowAd = false;

@@ -4,7 +4,7 @@ public class BribeviaMoreGames : MonoBehaviour
 {
     AndroidJavaObject activityContext = null;
     [HideInInspector]
-    public bool showWebView = false;
+    public static bool showWebView = false;
     [HideInInspector]
     public bool showExitView = false;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Prime31;
 using System.Collections.Generic;
 
 public class StoreScript : MonoBehaviour {
@@ -210,7 +211,7 @@ public class StoreScript : MonoBehaviour {
 	void Update () {
         if(Input.GetMouseButtonDown(0))
         {
-            if(!WebViewTest.ismoreGamesShowing)
+            if(!BribeviaMoreGames.showWebView)
                    buttonsClickFunction(Input.mousePosition);
         }
 	}

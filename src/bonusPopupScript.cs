@@ -24,7 +24,7 @@ public class bonusPopupScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (!runonce && Input.GetMouseButtonDown(0) && !WebViewTest.ismoreGamesShowing)
+        if (!runonce && Input.GetMouseButtonDown(0) && !BribeviaMoreGames.showWebView)
         {
             iTween.FadeTo(popuptexture_bg.gameObject, iTween.Hash("alpha", 0f, "time", 0.5f, "delay", 0.1f));
             iTween.FadeTo(blackbg.gameObject, iTween.Hash("alpha", 0.0f, "time", 0.5f, "delay", 0.1f));

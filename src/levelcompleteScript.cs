@@ -1,4 +1,5 @@
 using UnityEngine;
+using Prime31;
 
 public class levelcompleteScript : MonoBehaviour {
 	
@@ -216,7 +217,7 @@ public class levelcompleteScript : MonoBehaviour {
 		// The rating prompt appears at levels 3, 6 and 9, and again on every showPage call at
 		// those levels.
 		if (GameController.currentLevel == 3)
-						RateMe.askToRate (gameConfigs.APP_ID,
+						RateMe.askToRate (AdIDs.GamePackageName,
 						"Congratulations..! You have cleared 3rd level!",
 					"Love Archery 3D ? Rate it Five star to support free updates." ,
 										"Rate it", 
@@ -224,7 +225,7 @@ public class levelcompleteScript : MonoBehaviour {
 				);
 
 		if (GameController.currentLevel == 6)
-			RateMe.askToRate (gameConfigs.APP_ID,
+			RateMe.askToRate (AdIDs.GamePackageName,
 			                  string.Empty,
 			                  "Would you like to rate Archery 3D and possibly give some feedback ? By Giving us constructive feedback you help us create the best possible experience for our users.",
 			                  "Rate it", 
@@ -232,7 +233,7 @@ public class levelcompleteScript : MonoBehaviour {
 			                  );
 
 		if (GameController.currentLevel == 9)
-			RateMe.askToRate (gameConfigs.APP_ID,
+			RateMe.askToRate (AdIDs.GamePackageName,
 			                  string.Empty,
 			                  "Please rate Archery 3D and Play Next Level!",
 			                  "Rate it", 
@@ -244,20 +245,20 @@ public class levelcompleteScript : MonoBehaviour {
 	}
 	
 	void delayAchievements(){
-		PlayGameServices.submitScore(GSConfig.LB_1,GameController.totalscore);
+		PlayGameServices.submitScore(AdIDs.LeaderBoardID,GameController.totalscore);
 	}
 
 
 
 	void delayrunaction(){
-		gameConfigs.mee.runActions(LoadXML.LEVELCOMPLETE_page, GameController.currentLevel);
+		BribeviaAdsManager.Instance.ShowAd(GameState.LEVELCOMPLETE);
 	}
 
 	
 	void Update () {
 
 		// Taps are ignored until showPage has run, and also while the more-games view is open.
-		if (pageenabled &&Input.GetMouseButtonDown(0) && !WebViewTest.ismoreGamesShowing){
+		if (pageenabled &&Input.GetMouseButtonDown(0) && !BribeviaMoreGames.showWebView){
 			
 			// Each button is tested separately with no else, so a tap inside overlapping rects
 			// triggers every matching action.
@@ -276,7 +277,7 @@ public class levelcompleteScript : MonoBehaviour {
 			} 
 			
 			if (fbinvite.GetScreenRect().Contains(Input.mousePosition)){
-				gameConfigs.postOnFacebook();
+				BribeviaAdsManager.Instance.PostOnFacebook();
 			} 
 		
 			
@@ -297,7 +298,7 @@ public class levelcompleteScript : MonoBehaviour {
 				if (!PlayGameServices.isSignedIn()) {
 					PlayGameServices.authenticate();
 				} else {
-					PlayGameServices.showLeaderboard (GSConfig.LB_1, GPGLeaderboardTimeScope.AllTime);
+					PlayGameServices.showLeaderboard (AdIDs.LeaderBoardID, GPGLeaderboardTimeScope.AllTime);
 				}
 				
 			}
