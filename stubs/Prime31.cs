@@ -82,7 +82,7 @@ namespace Prime31
 
         public static void purchaseProduct(string sku, string payload)
         {
-            Debug.Log("GoogleIAB.purchaseProduct " + sku);
+            Debug.Log("GoogleIAB.purchaseProduct " + sku + " (billing here answers unpaid)");
             Host.Later(() => GoogleIABManager.purchaseFailedEvent?.Invoke("unpaid: " + sku));
         }
     }
