@@ -52,17 +52,17 @@ public class BribeviaAdsManager : BribeviaReadXML
         if (!CanShowAd)
             return;
 
-        StartCoroutine(NextAdDelay(60));
-
         // Interstitial Ad
         if(AdmobXmlData.Contains(((int)currentState).ToString()))
         {
+            StartCoroutine(NextAdDelay(60));
             AdMobAndroid.displayInterstital();
             
         }
         // MenuAd
         else if (currentState == GameState.MENU && IsMenuAdOn)
         {
+            StartCoroutine(NextAdDelay(60));
             IsMenuAdOn = false;
         }
     }

@@ -27,7 +27,7 @@ public class Factspage : MonoBehaviour {
         }
         else
         {
-            FACTS_NUMBER = Random.Range(1, 11);
+            FACTS_NUMBER = Random.Range(1, 12);
             factsarr[FACTS_NUMBER - 1].SetActive(true);
         }
     }

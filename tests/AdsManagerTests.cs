@@ -34,6 +34,8 @@ public class AdsManagerTests : GameTest
         ads.ShowAd(GameState.LEVELCOMPLETE);
         Assert.Equal(0, Count("AdMobAndroid.displayInterstital"));
         Scenes.Wait(61);
+        // The menu ad is used up: asking on MENU again shows none and must not hold back the next ad.
+        ads.ShowAd(GameState.MENU);
         ads.ShowAd(GameState.LEVELCOMPLETE);
         Assert.Equal(1, Count("AdMobAndroid.displayInterstital"));
         PlayerPrefs.SetString(gameEnum.NoAds, "true");
@@ -108,6 +110,8 @@ public class AdsManagerTests : GameTest
         string[] later = FactsShownAt(12);
         Assert.Single(later);
         Assert.Equal("fact" + Factspage.FACTS_NUMBER, later[0]);
-        Assert.InRange(Factspage.FACTS_NUMBER, 1, 10);
+        Assert.InRange(Factspage.FACTS_NUMBER, 1, 11);
+        // Each of the 11 facts can come up; missing the last in 200 tries is 1 in 10^8.
+        Assert.Contains("fact11", Enumerable.Range(0, 200).Select(_ => FactsShownAt(12)[0]));
     }
 }
