@@ -111,7 +111,7 @@ public class AdsManagerTests : GameTest
         Assert.Single(later);
         Assert.Equal("fact" + Factspage.FACTS_NUMBER, later[0]);
         Assert.InRange(Factspage.FACTS_NUMBER, 1, 11);
-        // Each of the 11 facts can come up; missing the last in 200 tries is 1 in 10^8.
+        // Each of the 11 facts can come up; the chance of missing the last in 200 tries is under 1 in 10^8.
         Assert.Contains("fact11", Enumerable.Range(0, 200).Select(_ => FactsShownAt(12)[0]));
     }
 }
