@@ -35,69 +35,69 @@ public class levelcompleteScript : MonoBehaviour {
 		me = this;
 		scoreonce = false;
 
-		score_t = GameObject.Find("score_text").guiText as GUIText;
+		score_t = GameObject.Find("score_text").guiText;
 		// The negative y values place these elements below the visible 0..1 viewport range.
 		// showPage tweens them up into view.
 		score_t.transform.position = new Vector3(0.55f,-1.555f, 3);
 		// The font scales with screen height. A height of 1080 gives ceil(32.4) = 33.
 		score_t.fontSize = Mathf.CeilToInt(Screen.height*0.03f);
 
-		bonus_t = GameObject.Find("bonusscore_text").guiText as GUIText;
+		bonus_t = GameObject.Find("bonusscore_text").guiText;
 		bonus_t.transform.position = new Vector3(0.55f,-1.51f, 3);
 		bonus_t.fontSize = Mathf.CeilToInt(Screen.height*0.03f);
 
-		total_t = GameObject.Find("totalscore_text").guiText as GUIText;
+		total_t = GameObject.Find("totalscore_text").guiText;
 		total_t.transform.position = new Vector3(0.55f,-1.46f, 3);
 		total_t.fontSize = Mathf.CeilToInt(Screen.height*0.03f);
 
-		time_t = GameObject.Find("timeplayer_text").guiText as GUIText;
+		time_t = GameObject.Find("timeplayer_text").guiText;
 		time_t.transform.position = new Vector3(0.55f,-1.645f, 3);
 		time_t.fontSize = Mathf.CeilToInt(Screen.height*0.03f);
 
-		coins_t = GameObject.Find("coinsearned_text").guiText as GUIText;
+		coins_t = GameObject.Find("coinsearned_text").guiText;
 		coins_t.transform.position = new Vector3(0.55f,-1.6f, 3);
 		coins_t.fontSize = Mathf.CeilToInt(Screen.height*0.03f);
 
 
 
-		next_btn = GameObject.Find("nextbtn_texture").guiTexture as GUITexture;
+		next_btn = GameObject.Find("nextbtn_texture").guiTexture;
 		next_btn.pixelInset = new Rect(0, 0, Screen.width * 0.22f, Screen.width * 0.05f);
 		next_btn.transform.position = new Vector3(0.41f, -1.22f, 2);
 
-		fbinvite = GameObject.Find("fbinvite").guiTexture as GUITexture;
+		fbinvite = GameObject.Find("fbinvite").guiTexture;
 		fbinvite.pixelInset = new Rect(0, 0, Screen.width * 0.2f, Screen.width * 0.05f);
 		fbinvite.transform.position = new Vector3(0.42f, -1.31f, 2);
 
 
-		home_btn = transform.FindChild("home_btn").guiTexture as GUITexture;
+		home_btn = transform.FindChild("home_btn").guiTexture;
 		home_btn.pixelInset = new Rect(0, 0, Screen.width*0.085f, Screen.width * 0.085f);
 		home_btn.transform.position = new Vector3(0.34f, -1.10f, 2);
 
-		moregames_btn = GameObject.Find("moregames_btn").guiTexture as GUITexture;
+		moregames_btn = GameObject.Find("moregames_btn").guiTexture;
 		moregames_btn.pixelInset = new Rect(0, 0,  Screen.width * 0.08f, Screen.width * 0.08f);
 		moregames_btn.transform.position = new Vector3(0.48f, -1.10f, 2);
 
 
-		store_btn = GameObject.Find("store_btn").guiTexture as GUITexture;
+		store_btn = GameObject.Find("store_btn").guiTexture;
 		store_btn.pixelInset = new Rect(0, 0,  Screen.width * 0.08f, Screen.width * 0.08f);
 		store_btn.transform.position = new Vector3(0.62f, -1.10f, 2);
 		
 
 		
 		
-		blackbg = GameObject.Find ("lc_bg_black").guiTexture as GUITexture;
+		blackbg = GameObject.Find ("lc_bg_black").guiTexture;
 		blackbg.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
 		blackbg.transform.position = new Vector3(0f, 0f, 1f);
 		
-		background = GameObject.Find ("lc_main").guiTexture as GUITexture;
+		background = GameObject.Find ("lc_main").guiTexture;
 		background.pixelInset = new Rect(0, 0, Screen.width*0.7f, Screen.height*0.99f);
 		background.transform.position = new Vector3(0.17f, 1.5f, 1.2f);
 
-		achievements = GameObject.Find("achive").guiTexture as GUITexture;
+		achievements = GameObject.Find("achive").guiTexture;
 		achievements.pixelInset = new Rect (0, 0, Screen.width*0.06f, Screen.width*0.06f);
 		achievements.transform.position = new Vector3(0.63f, -1.33f, 2);
 		
-		leaderboards = GameObject.Find ("leader").guiTexture as GUITexture;
+		leaderboards = GameObject.Find ("leader").guiTexture;
 		leaderboards.pixelInset = new Rect (0, 0, Screen.width*0.06f, Screen.width*0.06f);
 		leaderboards.transform.position = new Vector3 (0.36f, -1.19f, 2);
 
