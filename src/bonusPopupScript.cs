@@ -10,7 +10,7 @@ public class bonusPopupScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		popuptexture_bg = base.transform.FindChild("bonus_popup").guiTexture;
+		popuptexture_bg = transform.FindChild("bonus_popup").guiTexture;
         popuptexture_bg.pixelInset = new Rect(0, 0, Screen.width * 0.8f, Screen.height * 0.9f);
 		popuptexture_bg.transform.position = new Vector3(0.1f,0.05f,10);
 		
