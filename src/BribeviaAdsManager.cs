@@ -44,7 +44,7 @@ public class BribeviaAdsManager : BribeviaReadXML
   
     public void ShowAd(GameState currentState)
     {
-        if (PlayerPrefs.GetString("NoAds", "false") == "true")
+        if (PlayerPrefs.GetString(gameEnum.NoAds, "false") == "true")
         {
             return;
         }
