@@ -33,8 +33,7 @@ public class onbtnclick : MonoBehaviour
                     break;
 
                 case "fbsharefacts":
-                    string fbstr = Factspage.FACTS_NUMBER.ToString();
-                    BribeviaAdsManager.Instance.FBShare(fbstr);
+                    BribeviaAdsManager.Instance.FBShare(Factspage.FACTS_NUMBER.ToString());
                     break;
 
                 case "Whatsappfacts":
