@@ -8,7 +8,7 @@ public class StoreScript : MonoBehaviour {
     GUITexture noaddimg, bowunlockimg, levelunlockimg;
     GUITexture buyNoAds, buyAllBows, buyAllBowsLevels;
     GUITexture homebtn, moregamesbtn;
-    bool onTimeclick, mgamesclicked;
+    bool purchasePending, mgamesclicked;
 
 	// Use this for initialization
 	void Start () {
@@ -60,7 +60,7 @@ public class StoreScript : MonoBehaviour {
 		GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
 		GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
 
-        onTimeclick = false;
+        purchasePending = false;
 
         string[] skus = new string[] {"com.calvivia.archery3d.noads", "com.calvivia.archery3d.unlockallbows","com.calvivia.archery3d.unlockallbowsandlevels"};
 				GoogleIAB.queryInventory( skus );
@@ -94,7 +94,7 @@ public class StoreScript : MonoBehaviour {
 
     private void purchaseSucceededEvent(GooglePurchase purchase)
     {        
-        onTimeclick = false;
+        purchasePending = false;
 
         if (purchase.productId == "com.calvivia.archery3d.noads")
         {
@@ -131,7 +131,7 @@ public class StoreScript : MonoBehaviour {
 
 	private void purchaseFailedEvent( string error )
     {
-        onTimeclick = false;
+        purchasePending = false;
         string[] skus = new string[] { "com.calvivia.archery3d.noads", "com.calvivia.archery3d.unlockallbows","com.calvivia.archery3d.unlockallbowsandlevels"};
         GoogleIAB.queryInventory(skus);
 	}
@@ -187,23 +187,23 @@ public class StoreScript : MonoBehaviour {
             Application.LoadLevelAsync("menupage"); 
         }
 
-        if (buyNoAds.GetScreenRect().Contains(position) && !onTimeclick && buyNoAds.gameObject.activeInHierarchy)
+        if (buyNoAds.GetScreenRect().Contains(position) && !purchasePending && buyNoAds.gameObject.activeInHierarchy)
         {
             GoogleIAB.purchaseProduct("com.calvivia.archery3d.noads", "payload that gets stored and returned");
-            onTimeclick = true;
+            purchasePending = true;
         }
 
-        if (buyAllBows.GetScreenRect().Contains(position ) && !onTimeclick && buyAllBows.gameObject.activeInHierarchy)
+        if (buyAllBows.GetScreenRect().Contains(position ) && !purchasePending && buyAllBows.gameObject.activeInHierarchy)
         {
             GoogleIAB.purchaseProduct("com.calvivia.archery3d.unlockallbows", "payload that gets stored and returned");
-            onTimeclick = true;
+            purchasePending = true;
         
         }
         
-        if (buyAllBowsLevels.GetScreenRect().Contains(position ) && !onTimeclick && buyAllBowsLevels.gameObject.activeInHierarchy)
+        if (buyAllBowsLevels.GetScreenRect().Contains(position ) && !purchasePending && buyAllBowsLevels.gameObject.activeInHierarchy)
         {
             GoogleIAB.purchaseProduct("com.calvivia.archery3d.unlockallbowsandlevels", "payload that gets stored and returned");
-            onTimeclick = true;
+            purchasePending = true;
         }
     }
 	
