@@ -29,7 +29,7 @@ public class BribeviaMoreGames : MonoBehaviour
     {
         using (AndroidJavaClass jc = new AndroidJavaClass("com.bribevia.moregames.webViewClass"))
         {
-			jc.CallStatic("showWebView", "https://moregames.example/index.html", "com.example.archery3d");
+			jc.CallStatic("showWebView", "https://moregames.example/index.html", AdIDs.GamePackageName);
         }
     }
 
@@ -66,7 +66,7 @@ public class BribeviaMoreGames : MonoBehaviour
                 }
                 else
                 {
-                    jcc.CallStatic("showWebView", "https://moregames.example/exit.html", "com.example.archery3d");
+                    jcc.CallStatic("showWebView", "https://moregames.example/exit.html", AdIDs.GamePackageName);
                     showExitView = true;
                 }
             }
